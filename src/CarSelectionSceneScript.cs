@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using TouchScript.Gestures;
 using System.Threading;
 
 public class CarSelectionSceneScript : MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ST;
 
 public class LevelSelectionScript : MonoBehaviour {
 

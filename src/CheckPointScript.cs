@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CheckPointScript : MonoBehaviour {
+	public void StartFromCheckPoint () {
+	}
+}
