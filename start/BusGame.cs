@@ -10,9 +10,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class BusGame
 {
-    class Wired { public GameObject button, cover; public Action click; }
+    class Wired { public string word; public GameObject button, cover; public Action click; }
 
-    static readonly Dictionary<string, Wired> buttons = new Dictionary<string, Wired>(StringComparer.OrdinalIgnoreCase);
+    static readonly List<Wired> buttons = new List<Wired>();
     static readonly List<GameObject> panels = new List<GameObject>();
 
     public static void AddScenes()
@@ -21,12 +21,13 @@ public static class BusGame
         Host.AddScene("Loading", Loading);
         Host.AddScene("TaxiSelection", TaxiSelection);
         Host.AddScene("LevelSelection", LevelSelection);
+        Host.AddScene("Gameplay", Gameplay);
     }
 
     /// <summary>The current screen's buttons that a tap can reach.</summary>
     public static IEnumerable<string> Buttons
     {
-        get { foreach (var b in buttons) if (Reachable(b.Value)) yield return b.Key; }
+        get { foreach (Wired b in buttons) if (Reachable(b)) yield return b.word; }
     }
 
     public static IEnumerable<string> Panels
@@ -37,9 +38,9 @@ public static class BusGame
     /// <summary>Calls what the named button is wired to; false when no such button can be tapped.</summary>
     public static bool Tap(string name)
     {
-        if (!buttons.TryGetValue(name, out Wired b) || !Reachable(b)) return false;
-        b.click();
-        return true;
+        Wired b = buttons.Find(w => Reachable(w) && w.word.Equals(name, StringComparison.OrdinalIgnoreCase));
+        b?.click();
+        return b != null;
     }
 
     // A button is hit when it is shown, its image is on and nothing (a lock) covers it.
@@ -72,7 +73,7 @@ public static class BusGame
         GameObject g = Obj(word, parent);
         g.AddComponent<Image>();
         g.AddComponent<Button>();
-        buttons[word] = new Wired { button = g, cover = cover, click = click };
+        buttons.Add(new Wired { word = word, button = g, cover = cover, click = click });
         return g;
     }
 
@@ -164,5 +165,117 @@ public static class BusGame
         selection.SelectButton = Obj("Select");
         Button("Back", selection.BackButtonClicked);
         selection.Loading = LoadingPanel();
+    }
+
+    /// <summary>
+    /// The bus drives into the current level's parking zone and stops there: it is moved into the
+    /// zone, its speed drops to 0 and the zone's trigger is told, as physics would.
+    /// </summary>
+    public static bool Park()
+    {
+        var zone = UnityEngine.Object.FindObjectOfType<ParkingScript>();
+        GameObject bus = GameObject.FindGameObjectWithTag("Bus");
+        if (!zone || !bus) return false;
+        bus.transform.position = zone.transform.position;
+        bus.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        zone.SendMessage("OnTriggerEnter", bus.GetComponent<Collider>());
+        return true;
+    }
+
+    static GameObject Camera(string name, bool enabled = true)
+    {
+        GameObject g = Obj(name);
+        g.AddComponent<Camera>().enabled = enabled;
+        return g;
+    }
+
+    /// <summary>One level scene: the selected bus, ten levels with their parking zones, and the HUD.</summary>
+    static void Gameplay()
+    {
+        NewScene();
+        foreach (string sound in new[] { "buttonclick", "GPSound", "LevelCompleteSound", "LevelFailSound", "Crane" }) Sound(sound);
+        var level = Obj("Gameplay").AddComponent<GameplayScript>();
+
+        level.buses = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            level.buses[i] = Obj("Bus" + (i + 1), null, false);
+            level.buses[i].tag = "Bus";
+            level.buses[i].AddComponent<BoxCollider>();
+            level.buses[i].AddComponent<Rigidbody>().isKinematic = true;
+            Obj("StopAndStartCar").AddComponent<StopAndStartCar>().car = level.buses[i];
+        }
+        var selected = Obj("SelectedBus").AddComponent<SelectedBus>();
+        (selected.Bus1, selected.Bus2, selected.Bus3, selected.Bus4) = (level.buses[0], level.buses[1], level.buses[2], level.buses[3]);
+        int bus = PlayerPrefs.GetInt("Mode", 0) == 0 ? 1 : PlayerPrefs.GetInt("Selected Bus", 1);
+        Obj("MAIN").AddComponent<VehicleManager>().vehicle = level.buses[bus - 1].GetComponent<Rigidbody>();
+        level.VehicleManagerHandler = GameObject.Find("MAIN");
+
+        level.MainCamera = Camera("Main Camera");
+        level.MainCamera.tag = "MainCamera";
+        level.MainCamera.AddComponent<AudioListener>();
+        var rig = level.MainCamera.AddComponent<EVP.VehicleCameraController>();
+        rig.buses = Array.ConvertAll(level.buses, b => b.transform);
+        level.TruckInnerCamera = Camera("TruckInnerCamera", false);
+        level.mapCamera = Camera("MapCamera", false).GetComponent<Camera>();
+        level.AnimationCamera = Camera("AnimationCamera", false).GetComponent<Camera>();
+
+        level.levels = new GameObject[10];
+        level.busSpawnPosition = new GameObject[10];
+        level.levelTimings = new int[10];
+        for (int i = 0; i < 10; i++)
+        {
+            level.levels[i] = Obj("Level" + (i + 1), null, false);
+            level.busSpawnPosition[i] = Obj("Spawn" + (i + 1), level.levels[i]);
+            level.busSpawnPosition[i].transform.localPosition = new Vector3(i * 1000, 0, 0);
+            level.levelTimings[i] = 120 + 30 * i;
+            GameObject zone = Obj("Parking", level.levels[i]);
+            zone.transform.position = new Vector3(i * 1000, 0, 400);
+            zone.AddComponent<BoxCollider>().isTrigger = true;
+            zone.AddComponent<ParkingScript>().parkingfill = Obj("ParkingFill", zone).AddComponent<Image>();
+        }
+        level.LongDriveRandomPositions = new Transform[3];
+        for (int i = 0; i < 3; i++)
+        {
+            level.LongDriveRandomPositions[i] = Obj("FreeDriveStart" + (i + 1)).transform;
+            level.LongDriveRandomPositions[i].position = new Vector3(i * 500, 0, -2000);
+        }
+        level.FreeMode = Obj("FreeMode", null, false);
+
+        GameObject driving = Obj("DrivingControls");
+        level.controlsArr = new[] { Obj("Arrows", driving), Obj("SteeringWheel", driving, false) };
+        level.controls = new[] { driving, Obj("CraneControls"), Obj("ExcavatorControls") };
+        GameObject top = Obj("TopButtons");
+        level.remainingControls = new[] { top, Obj("Pedals") };
+        level.PauseButton = Button("Pause", level.pauseButtonClicked, top);
+        Button("Camera", level.changeCamera, top);
+        level.headLightButton = Button("Headlight", level.headLightButtonClicked, top).GetComponent<Image>();
+        level.ControlsButton = Button("Controls", level.ControlSelectedButtonClicked, top);
+        (level.headLightOn, level.headLightOff, level.control1, level.control2, level.timeUp) = (new Sprite(), new Sprite(), new Sprite(), new Sprite(), new Sprite());
+        level.headLight = Obj("HeadLight", null, false);
+        level.TimeBar = Obj("TimeBar");
+        level.TimeText = Label("TimeText", level.TimeBar);
+        level.Map = Obj("Map", null, false);
+        Obj("Playerdot", level.Map);
+
+        level.ObjectiveDialog = Panel("ObjectiveDialog");
+        level.objectiveText = Label("Objective", level.ObjectiveDialog);
+        Button("OK", level.okButtonClicked, level.ObjectiveDialog);
+        level.ObjectiveDialoge_FreeMode = Panel("FreeDriveDialog");
+        Button("OK", level.okButtonClicked, level.ObjectiveDialoge_FreeMode);
+        level.pauseDialog = Panel("PauseDialog");
+        Button("Resume", level.resumeButtonClicked, level.pauseDialog);
+        level.LevelFailDialog = Panel("LevelFailDialog");
+        Obj("FailImage", level.LevelFailDialog).AddComponent<Image>();
+        level.LevelFailText = Label("FailText", level.LevelFailDialog);
+        level.LevelCompleteDialog = Panel("LevelCompleteDialog");
+        Button("Next", level.NextButtonClicked, level.LevelCompleteDialog);
+        foreach (GameObject dialog in new[] { level.pauseDialog, level.LevelFailDialog, level.LevelCompleteDialog })
+        {
+            Button("Restart", level.restartButtonClicked, dialog);
+            Button("Home", level.homeButtonClicked, dialog);
+        }
+        level.EvadeUI = Panel("EvadeUI");
+        level.Loading = LoadingPanel();
     }
 }

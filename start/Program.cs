@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// Starts the bus game on the engine stand-in: loads MainMenu, then reads the player's taps from
 /// standard input, one a line, and prints the screen after each. "escape" is the back key,
-/// "wait N" lets N seconds pass, and the end of input quits (the engine saves PlayerPrefs then).
+/// "park" drives the bus into the level's parking zone and stops it, "wait N" lets N seconds
+/// pass, and the end of input quits (the engine saves PlayerPrefs then).
 /// </summary>
 public static class Program
 {
@@ -25,6 +26,7 @@ public static class Program
             Console.WriteLine("> " + line);
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (line.Equals("escape", StringComparison.OrdinalIgnoreCase)) Host.PressKey(KeyCode.Escape);
+            else if (line.Equals("park", StringComparison.OrdinalIgnoreCase) && BusGame.Park()) { }
             else if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], out float seconds)) Host.Run(seconds);
             else if (!BusGame.Tap(line))
             {
