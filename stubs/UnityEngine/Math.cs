@@ -106,7 +106,7 @@ namespace UnityEngine
         {
             a %= 360f;
             if (a < 0) a += 360f;
-            return a >= 359.9995f ? 0 : a;
+            return a >= 359.9995f ? 0 : a + 0f;
         }
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
