@@ -1,5 +1,6 @@
-// Stand-in for the waypoint movement plug-in (SWS): splineMove, minimalMove and navMove move their
-// object along a path of waypoints at a speed, through a HOTween tween that can pause and resume.
+// Stand-in for the waypoint movement plug-in (SWS): splineMove and minimalMove move their object
+// along a path of waypoints at a speed, through a HOTween tween that can pause and resume; navMove
+// walks its NavMeshAgent from waypoint to waypoint.
 using System.Linq;
 using Holoville.HOTween;
 using UnityEngine;
@@ -33,9 +34,36 @@ namespace SWS
     }
 
     public class splineMove : PathMove { }
-    public class navMove : PathMove
+
+    /// <summary>Walks its NavMeshAgent from waypoint to waypoint; the agent takes its speed.</summary>
+    public class navMove : MonoBehaviour
     {
-        public void Pause(bool stopAgent) => Pause();
+        public Transform[] waypoints;
+        public float speed = 5;
+        int point = -1;
+        bool paused;
+        NavMeshAgent agent => GetComponent<NavMeshAgent>();
+
+        public void StartMove()
+        {
+            point = 0;
+            ChangeSpeed(speed);
+            Resume();
+        }
+        public void Pause(bool stopAgent) => paused = true;
+        public void Resume()
+        {
+            paused = false;
+            if (point >= 0 && point < waypoints.Length) agent.SetDestination(waypoints[point].position);
+        }
+        public void ChangeSpeed(float value) => agent.speed = speed = value;
+
+        void Update()
+        {
+            if (point < 0 || paused || agent.remainingDistance > agent.stoppingDistance) return;
+            point++;
+            Resume();
+        }
     }
 
     public class minimalMove : PathMove
