@@ -190,7 +190,7 @@ namespace UnityEngine
 
     public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
 
-    /// <summary>Moves straight to its destination at its speed each frame.</summary>
+    /// <summary>Moves straight to its destination at its speed each frame, braking at the end.</summary>
     public sealed class NavMeshAgent : Behaviour
     {
         Vector3 destination0;
@@ -203,8 +203,15 @@ namespace UnityEngine
         public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
         public Vector3 destination { get => destination0; set => SetDestination(value); }
         public float remainingDistance => hasPath ? Vector3.Distance(transform.position, destination0) : 0;
-        public Vector3 desiredVelocity =>
-            hasPath && remainingDistance > stoppingDistance ? (destination0 - transform.position).normalized * speed : Vector3.zero;
+        // Brakes within a second of the destination, so what it drives stops there instead of overshooting.
+        public Vector3 desiredVelocity
+        {
+            get
+            {
+                Vector3 d = hasPath && remainingDistance > stoppingDistance ? destination0 - transform.position : Vector3.zero;
+                return d.magnitude > speed ? d.normalized * speed : d;
+            }
+        }
 
         public bool SetDestination(Vector3 target)
         {
