@@ -170,6 +170,9 @@ public class GameplayScript : MonoBehaviour {
 
 	void SetControls()
 	{
+		controlsArr[selectedControls-1].SetActive(true);
+		ControlsButton.GetComponent<Image>().sprite = selectedControls == 1 ? control1 : control2;
+		PlayerPrefs.SetInt("SelectedControls",selectedControls);
 	}
 
 	// Update is called once per frame
@@ -292,10 +295,10 @@ public class GameplayScript : MonoBehaviour {
 			// In these scenes, follow is restored only while the main camera is active.
 			if (Application.loadedLevel == 6 || Application.loadedLevel == 8 || Application.loadedLevel == 12 || Application.loadedLevel == 10) {
 					if (MainCamera.activeInHierarchy) {
-							SendMessage ("enableSmoothFollow");
+							MainCamera.SendMessage ("enableSmoothFollow");
 					}
 			} else {
-				SendMessage("enableSmoothFollow");
+				MainCamera.SendMessage("enableSmoothFollow");
 			}
 		Time.timeScale = 1 ;
 
@@ -550,7 +553,7 @@ public class GameplayScript : MonoBehaviour {
 	public void GameOver()
 	{
 		print("GameOver");
-		SendMessage("disableSmoothFollow");
+		MainCamera.SendMessage("disableSmoothFollow");
 		ShowGameOverDialog();
 		EvadeUI.SetActive(false);
 	}
