@@ -130,6 +130,10 @@ public class GameplayScript : MonoBehaviour {
 			currentLevelTime = levelTimings[currentLevel-1];
 			buses[currentBus-1].transform.position = busSpawnPosition[currentLevel-1].transform.localPosition;
 			buses[currentBus-1].transform.localEulerAngles = busSpawnPosition[currentLevel-1].transform.localEulerAngles;
+			if(PlayerPrefs.GetInt("CheckPointStatus",0)==1)
+			{
+				StartFromCheckPoint();
+			}
 
 			Debug.Log("current bus  "+currentBus);
 
