@@ -190,7 +190,7 @@ public static class BusGame
     }
 
     /// <summary>One level scene: the selected bus, ten levels with their parking zones, and the HUD.</summary>
-    static void Gameplay()
+    public static void Gameplay()
     {
         NewScene();
         foreach (string sound in new[] { "buttonclick", "GPSound", "LevelCompleteSound", "LevelFailSound", "Crane" }) Sound(sound);
