@@ -130,6 +130,10 @@ public class GameplayScript : MonoBehaviour {
 			currentLevelTime = levelTimings[currentLevel-1];
 			buses[currentBus-1].transform.position = busSpawnPosition[currentLevel-1].transform.localPosition;
 			buses[currentBus-1].transform.localEulerAngles = busSpawnPosition[currentLevel-1].transform.localEulerAngles;
+			if(PlayerPrefs.GetInt("CheckPointStatus",0)==1)
+			{
+				StartFromCheckPoint();
+			}
 
 			Debug.Log("current bus  "+currentBus);
 
@@ -170,6 +174,9 @@ public class GameplayScript : MonoBehaviour {
 
 	void SetControls()
 	{
+		controlsArr[selectedControls-1].SetActive(true);
+		ControlsButton.GetComponent<Image>().sprite = selectedControls == 1 ? control1 : control2;
+		PlayerPrefs.SetInt("SelectedControls",selectedControls);
 	}
 
 	// Update is called once per frame
@@ -292,10 +299,10 @@ public class GameplayScript : MonoBehaviour {
 			// In these scenes, follow is restored only while the main camera is active.
 			if (Application.loadedLevel == 6 || Application.loadedLevel == 8 || Application.loadedLevel == 12 || Application.loadedLevel == 10) {
 					if (MainCamera.activeInHierarchy) {
-							SendMessage ("enableSmoothFollow");
+							MainCamera.SendMessage ("enableSmoothFollow");
 					}
 			} else {
-				SendMessage("enableSmoothFollow");
+				MainCamera.SendMessage("enableSmoothFollow");
 			}
 		Time.timeScale = 1 ;
 
@@ -550,7 +557,7 @@ public class GameplayScript : MonoBehaviour {
 	public void GameOver()
 	{
 		print("GameOver");
-		SendMessage("disableSmoothFollow");
+		MainCamera.SendMessage("disableSmoothFollow");
 		ShowGameOverDialog();
 		EvadeUI.SetActive(false);
 	}
