@@ -15,6 +15,14 @@ public class ConfirmationExitDialog
 
     private Rect rect;
 
+    public ConfirmationExitDialog()
+    {
+        dialog = (Texture2D)Resources.Load("Dialogs/Dialog_Exit", typeof(Texture2D));
+        button_yes = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Yes", typeof(GUISkin));
+        button_no = (GUISkin)Resources.Load("GUISkins/Game Play/Button_No", typeof(GUISkin));
+        rect = new Rect(Screen.width / 2 - UtilsGame.getX(dialog.width) / 2, Screen.height / 2 - UtilsGame.getY(dialog.height) / 2, UtilsGame.getX(dialog.width), UtilsGame.getY(dialog.height));
+    }
+
     public delegate void OnClickEvent();
     public event OnClickEvent Exit_Button_Yes_OnClick;
     public event OnClickEvent Exit_Button_No_OnClick;

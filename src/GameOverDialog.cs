@@ -39,6 +39,8 @@ public class GameOverDialog {
 		button_restart = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Restart", typeof(GUISkin));
 		button_mainmenu = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Menu", typeof(GUISkin));
 		button_next = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Next", typeof(GUISkin));
+		Button_Restart_onpause = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Restart_onpause", typeof(GUISkin));
+		rect = new Rect(Screen.width/2-UtilsGame.getX(dialog.width)/2, Screen.height/2-UtilsGame.getY(dialog.height)/2, UtilsGame.getX(dialog.width), UtilsGame.getY(dialog.height));
 		stars = new Texture2D[3];
 	}
 

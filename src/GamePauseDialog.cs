@@ -18,6 +18,14 @@ public class GamePauseDialog {
 	public bool isShown = false;
 	private Rect rect;
 
+	public GamePauseDialog(){
+		dialog = (Texture2D)Resources.Load("Game Over/pause dialog", typeof(Texture2D));
+		button_restart = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Restart", typeof(GUISkin));
+		button_mainmenu = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Menu", typeof(GUISkin));
+		button_resume = (GUISkin)Resources.Load("GUISkins/Game Play/Button_Resume", typeof(GUISkin));
+		rect = new Rect(Screen.width/2-UtilsGame.getX(dialog.width)/2, Screen.height/2-UtilsGame.getY(dialog.height)/2, UtilsGame.getX(dialog.width), UtilsGame.getY(dialog.height));
+	}
+
 	public void Show(){
 		isShown = true;
 	}

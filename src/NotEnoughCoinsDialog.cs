@@ -15,8 +15,10 @@ public class NotEnoughCoinsDialog
 
 				public NotEnoughCoinsDialog ()
 				{
+								dialog = (Texture2D)Resources.Load ("Dialogs/Dialog_Not_Enough_Coins", typeof(Texture2D));
 								bg_transparent = (Texture2D)Resources.Load ("bg_transparent", typeof(Texture2D));
 								button_ok = (GUISkin)Resources.Load ("GUISkins/Selection Screens/Button_Ok", typeof(GUISkin));
+								rect = new Rect (Screen.width / 2 - UtilsGame.getX (dialog.width) / 2, Screen.height / 2 - UtilsGame.getY (dialog.height) / 2, UtilsGame.getX (dialog.width), UtilsGame.getY (dialog.height));
 				}
 
 
