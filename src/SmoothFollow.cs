@@ -26,6 +26,14 @@ public class SmoothFollow : MonoBehaviour {
 		transform.position = target.position;
 	}
 	
+	public void EnableSmoothFollow () {
+		enabled = true;
+	}
+	
+	public void DisableSmoothFollow () {
+		enabled = false;
+	}
+	
 	/// <summary>
 	/// LateUpdate runs after the target has moved this frame, so the camera does not lag a frame
 	/// behind.
