@@ -49,6 +49,7 @@ public class GamePlayScript : MonoBehaviour
 	private GameOverDialog gameOverDialog;
 	private ConfirmationExitDialog exitDialog;
 	private ConfirmationRestartDialog restartDialog;
+	private GameGUI gameGUI;
 	
 	
 	private SpritesheetAnimation lifebar;
@@ -158,8 +159,7 @@ public class GamePlayScript : MonoBehaviour
 	
 		Level_WorstTime = new int[] {30, 30, 30, 120, 60, 30, 50, 50, 55, 35, 50, 50, 60, 120, 120, 120, 60, 60, 120, 120};
 		
-		// Built next to the time tables with the same indexing. The code shown here does not read
-		// it.
+		// Built next to the time tables with the same indexing. Start reads it for the coin's timer.
 		CoinDelay_Array = new int[] {10, 10, 10, 10, 10, 17, 20, 17, 18, 15, 23, 21, 20, 21, 30, 35, 18, 20, 27, 27};
 		
 		string _tem = PlayerPrefs.GetString ("selected_car");
@@ -422,6 +422,7 @@ public class GamePlayScript : MonoBehaviour
 		
 		prefab_game_timer = new GameObject ("GameTimer");
 		prefab_game_timer.AddComponent<GameTimer> ();
+		gameTimer = CreateGameTimer (4 * Level_WorstTime [level - 3]);
 		prefab_game_timer.SetActive (false);
 		prefab_timer.SetActive (false);
 		
@@ -449,6 +450,16 @@ public class GamePlayScript : MonoBehaviour
 		restartDialog.Restart_Button_No_OnClick += Restart_Button_No_OnClick;
 		
 		
+		gameGUI = new GameGUI ();
+		gameGUI.MainMenu_Button_Pause_OnClick += MainMenu_Button_Pause_OnClick;
+		
+		// The level's coin reports its pick-up to Coin_Tick and hides itself after the level's coin
+		// delay.
+		coinScript = (CoinScript)FindObjectOfType (typeof(CoinScript));
+		if (coinScript) {
+			coinScript.Coin_Tick += Coin_Tick;
+			coinScript.SetTimer (CreateTimer (CoinDelay_Array [level - 3]));
+		}
 		
 		this.transform.gameObject.AddComponent<SpritesheetAnimation>();
 		
@@ -708,7 +719,7 @@ public class GamePlayScript : MonoBehaviour
 			loading.SetActive(true);
 			
 			gameOverDialog.Hide ();
-			// Uses the timer built in ResetAll. If only Start has run, gameTimer is unset.
+			// Uses the game timer built in Start.
 			gameTimer.Pause ();
 			StopGameObjects (false);
 			Application.LoadLevel (Application.loadedLevel);
@@ -819,6 +830,7 @@ public class GamePlayScript : MonoBehaviour
 	
 	private void ResumeGame ()
 	{
+		gameTimer.Resume ();
 	}
 	
 	/// <summary>
@@ -1201,6 +1213,10 @@ public class GamePlayScript : MonoBehaviour
 
     private void OnGUI()
     {
+		gameGUI.OnGUI ();
+		pauseDialog.OnGUI ();
+		exitDialog.OnGUI ();
+		restartDialog.OnGUI ();
     }
 	
 	/* START CARUNLOCK DIALOGS: this part is useful for hint and car unlocking */
