@@ -13,7 +13,7 @@ public class RotateWheelUsingWheelCollider : MonoBehaviour {
 	void Update () {
         // rpm / 60 * 360 turns revolutions per minute into degrees per second, so 60 rpm gives
         // 360.
-        wheel.transform.Rotate(new Vector3(GetComponent<WheelCollider>().rpm/60 * 360, 0, 0));
+        wheel.transform.Rotate(new Vector3(GetComponent<WheelCollider>().rpm/60 * 360 * Time.deltaTime, 0, 0));
 
 	}
 }
