@@ -71,6 +71,8 @@ namespace UnityEngine
         public static void SetAcceleration(Vector3 acceleration) => Input.acceleration = acceleration;
         public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
         public static void SetPlatform(RuntimePlatform platform) => Application.platform = platform;
+        /// <summary>How fast a wheel turns, as the physics would report it.</summary>
+        public static void SetRpm(WheelCollider wheel, float rpm) => wheel.rpm = rpm;
 
         /// <summary>One frame of the given length, in the engine's order.</summary>
         public static void Frame(float seconds = 1f / 60f)
