@@ -78,6 +78,7 @@ public class GameplayScript : MonoBehaviour {
 				isForward = true;
 			PlayerPrefs.SetInt("IsForward",1);
 				isGameComplete = false;
+			selectedControls = PlayerPrefs.GetInt("SelectedControls",1);
 			
 			ShowObjectiveDialog();
 			

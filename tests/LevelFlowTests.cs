@@ -53,6 +53,9 @@ public class LevelFlowTests : GameTest
         Assert.Null(Find("ObjectiveDialog"));
         Assert.Contains(level.LongDriveRandomPositions, t => t.position == level.buses[0].transform.position);
         Assert.Same(level.buses[0].transform, Rig.target);
+        Tap("OK");
+        Tap("Controls");
+        Assert.True(Find("SteeringWheel").activeSelf);
         Assert.Empty(Host.Errors);
     }
 
