@@ -204,12 +204,16 @@ namespace UnityEngine
             Methods(type, name).FirstOrDefault() ?? throw new MissingMethodException(type.Name, name);
 
         /// <summary>
-        /// Calls every method of that name (any access) on the script; false when it has none. An
+        /// Calls the method of that name (any access) on the script; false when it has none. Of
+        /// overloads, one is called: the one that takes the value, else the one without. An
         /// engine callback's exception is logged and the frame goes on, as in the engine.
         /// </summary>
         internal static bool Call(MonoBehaviour b, string name, object value, bool rethrow = false)
         {
             MethodInfo[] found = Methods(b.GetType(), name);
+            if (found.Length > 1)
+                found = new[] { found.FirstOrDefault(m => m.GetParameters().Length == 1 && value != null && m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+                    ?? found.FirstOrDefault(m => m.GetParameters().Length == 0) ?? found[0] };
             foreach (MethodInfo m in found)
             {
                 object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
