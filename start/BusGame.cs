@@ -255,7 +255,7 @@ public static class BusGame
         level.headLight = Obj("HeadLight", null, false);
         level.TimeBar = Obj("TimeBar");
         level.TimeText = Label("TimeText", level.TimeBar);
-        level.Map = Obj("Map", null, false);
+        level.Map = Obj("Map");
         Obj("Playerdot", level.Map);
 
         level.ObjectiveDialog = Panel("ObjectiveDialog");

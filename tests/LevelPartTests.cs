@@ -409,7 +409,6 @@ public class LevelPartTests : GameTest
     public void HurdleDropSwapsCamerasAndEndsTheLevel4sLater()
     {
         Play();
-        level.Map.SetActive(true);
         var drop = Add<ObjectDropScript>("Crate");
         (drop.mCamera, drop.iCamera) = (level.MainCamera.GetComponent<Camera>(), level.TruckInnerCamera.GetComponent<Camera>());
         (drop.mCamera.enabled, drop.iCamera.enabled) = (false, true);
@@ -427,7 +426,6 @@ public class LevelPartTests : GameTest
     public void WaterEndsTheGame2sLaterOnce()
     {
         Play();
-        level.Map.SetActive(true);
         var water = Add<CollisiionDetection>("Water");
         (water.WaterSplash, water.mainCamera) = (New("Splash"), level.MainCamera);
         bus.transform.position = new Vector3(3, 0, 7);
