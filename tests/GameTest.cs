@@ -26,7 +26,7 @@ public abstract class GameTest : IDisposable
     /// <summary>The bus game as its start program builds it, on the named scene.</summary>
     protected static void StartBusGame(string scene)
     {
-        if (Host.SceneNames.Length == 0) BusGame.AddScenes();
+        if (System.Array.IndexOf(Host.SceneNames, "MainMenu") < 0) BusGame.AddScenes();
         Application.LoadLevel(scene);
         Frames(2);
     }
