@@ -22,8 +22,9 @@ namespace UnityEngine
         public GUIStyle() { }
         public GUIStyle(GUIStyle other)
         {
-            normal = other.normal;
-            active = other.active;
+            // A copy has states of its own, as in the engine.
+            normal = new GUIStyleState { background = other.normal.background, textColor = other.normal.textColor };
+            active = new GUIStyleState { background = other.active.background, textColor = other.active.textColor };
             fontSize = other.fontSize;
             fontStyle = other.fontStyle;
             padding = other.padding;
