@@ -46,7 +46,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public Material material { get; set; } = new Material();
     }
     public class MeshRenderer : Renderer { }
 
@@ -122,10 +121,7 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) => oneShots++;
-        public void PlayOneShot(AudioClip clip, float volumeScale) => oneShots++;
     }
-
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
     public sealed class AnimationState
     {
@@ -133,7 +129,6 @@ namespace UnityEngine
         public float length { get; set; }
         public float speed { get; set; } = 1;
         public float time { get; set; }
-        public WrapMode wrapMode { get; set; }
     }
 
     /// <summary>Plays a clip until its length has passed (0 unless the host sets it).</summary>
@@ -197,7 +192,6 @@ namespace UnityEngine
         bool hasPath;
         public float speed { get; set; } = 3.5f;
         public float stoppingDistance { get; set; }
-        public bool updateRotation { get; set; } = true;
         public bool updatePosition { get; set; } = true;
         public bool pathPending => false;
         public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;

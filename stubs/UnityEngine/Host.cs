@@ -17,7 +17,7 @@ namespace UnityEngine
         class Invocation { public MonoBehaviour target; public string method; public double due; }
         class Routine
         {
-            public MonoBehaviour owner; public string name; public Coroutine handle;
+            public MonoBehaviour owner; public Coroutine handle;
             public Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public object wait; public double due; public int frame;
         }
@@ -184,7 +184,7 @@ namespace UnityEngine
             if (!g.activeInHierarchy) return;
             foreach (MonoBehaviour b in g.GetComponentsInChildren<MonoBehaviour>())
             {
-                StopCoroutines(b, null);
+                StopCoroutines(b);
                 if (b.awoken && b.enabled) Call(b, "OnDisable", null);
             }
         }
@@ -221,7 +221,7 @@ namespace UnityEngine
                 object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
                 try
                 {
-                    if (m.Invoke(b, args) is IEnumerator routine) StartCoroutine(b, routine, name);
+                    if (m.Invoke(b, args) is IEnumerator routine) StartCoroutine(b, routine);
                 }
                 catch (TargetInvocationException e)
                 {
@@ -246,18 +246,18 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string name = null)
+        internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
         {
-            var r = new Routine { owner = b, name = name, handle = new Coroutine() };
+            var r = new Routine { owner = b, handle = new Coroutine() };
             r.stack.Push(routine);
             routines.Add(r);
             Advance(r);
             return r.handle;
         }
 
-        internal static void StopCoroutines(MonoBehaviour b, string name)
+        internal static void StopCoroutines(MonoBehaviour b)
         {
-            foreach (Routine r in routines.Where(r => r.owner == (object)b && (name == null || r.name == name)).ToArray())
+            foreach (Routine r in routines.Where(r => r.owner == (object)b).ToArray())
             {
                 routines.Remove(r);
                 r.handle.done = true;
@@ -328,7 +328,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour b)
                 {
                     if (b.awoken) Call(b, "OnDestroy", null);
-                    StopCoroutines(b, null);
+                    StopCoroutines(b);
                     CancelInvokes(b);
                 }
                 c.destroyed = true;

@@ -90,8 +90,6 @@ namespace UnityEngine
             if (value && !was && activeInHierarchy) Host.Activated(this);
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
@@ -193,7 +191,6 @@ namespace UnityEngine
                     Host.Call(b, value ? "OnEnable" : "OnDisable", null);
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -203,18 +200,13 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
 
         public void Invoke(string methodName, float time) => Host.Schedule(this, methodName, time);
-        public void CancelInvoke() => Host.CancelInvokes(this);
 
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine) => Host.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
             MethodInfo m = Host.Method(GetType(), methodName);
-            object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-            return Host.StartCoroutine(this, (System.Collections.IEnumerator)m.Invoke(this, args), methodName);
+            return Host.StartCoroutine(this, (System.Collections.IEnumerator)m.Invoke(this, null));
         }
-        public void StopCoroutine(string methodName) => Host.StopCoroutines(this, methodName);
-        public void StopAllCoroutines() => Host.StopCoroutines(this, null);
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
