@@ -118,7 +118,11 @@ public class BoatGameTests : GameTest
     }
 
     /// <summary>Clicks the GUI button drawn i-th in the last OnGUI.</summary>
-    static void Click(int i) => Press(Host.GuiButtons[i].center.x, Screen.height - Host.GuiButtons[i].center.y);
+    static void Click(int i)
+    {
+        Rect r = Host.GuiButtons[i];
+        Press(r.x + r.width / 2, Screen.height - r.y - r.height / 2);
+    }
 
     /// <summary>Taps an object through the HUD camera.</summary>
     static void Tap(GameObject o)

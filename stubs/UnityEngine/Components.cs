@@ -164,7 +164,7 @@ namespace UnityEngine
         internal string state = "";
         public float speed { get; set; } = 1;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
+        internal bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void Play(string stateName) => state = stateName;
         public void Play(int stateNameHash) => state = stateNameHash.ToString();
