@@ -648,6 +648,7 @@ public class GamePlayScript : MonoBehaviour
 		selectedCar.GetComponent("CarController").SendMessage("isGameStarted",true);
 
 		isGameStarted = true;
+		gameTimer.StartTime ();
 	}
 	
 	private void Coin_Tick (int coins)

@@ -330,16 +330,19 @@ public class BoatGameTests : GameTest
         Host.Frame();
         Host.Run(200, 1);
         Click(3);
-        Host.Run(115, 1);
+        var timer = Object.FindObjectOfType<GameTimer>();
+        var bar = typeof(GameTimer).GetField("timebar_rect", BindingFlags.NonPublic | BindingFlags.Instance);
+        float full = ((Rect)bar.GetValue(timer)).width;
+        Host.Run(119.5f, 0.5f);
         Assert.False(GamePlayScript.isGameOver);
-        Host.Run(5, 1);
+        Assert.True(((Rect)bar.GetValue(timer)).width < full);
+        Host.Run(0.5f, 0.5f);
         Assert.Same(g.timeup, Shown(g));
         Assert.Equal("0", g.Cashshow.GetComponent<TextMesh>().text);
         int shots = Shots(g);
         Host.Run(130, 1);
         Assert.Equal(shots, Shots(g));
 
-        var timer = Object.FindObjectOfType<GameTimer>();
         timer.Increment(1000); // past now: starts again
         Assert.Equal(0, timer.GetElapsedTime());
         timer.Decrement(7);
