@@ -64,7 +64,6 @@ namespace Holoville.HOTween
         readonly float duration;
         readonly Vector3 start;
         float elapsed;
-        internal float timeScale = 1;
         public bool isPaused { get; private set; }
         public bool isComplete { get; private set; }
 
@@ -84,7 +83,7 @@ namespace Holoville.HOTween
         {
             if (!target) isComplete = true;
             if (isPaused || isComplete) return;
-            elapsed += deltaTime * timeScale;
+            elapsed += deltaTime;
             int loop = duration > 0 ? (int)(elapsed / duration) : parms.loops;
             if (parms.loops >= 0 && loop >= parms.loops)
             {

@@ -12,25 +12,17 @@ namespace SWS
         public Transform[] waypoints;
         public float speed = 5;
         public Tweener tween;
-        float startSpeed;
 
         public void StartMove()
         {
             var path = new PlugVector3Path(waypoints.Select(w => w.position).ToArray());
             float length = 0;
             for (int i = 1; i < waypoints.Length; i++) length += Vector3.Distance(waypoints[i - 1].position, waypoints[i].position);
-            startSpeed = speed;
             tween = HOTween.To(transform, length / speed, new TweenParms().Prop("position", path).Ease(EaseType.Linear));
         }
 
         public void Pause() => tween?.Pause();
         public void Resume() => tween?.Play();
-
-        public void ChangeSpeed(float value)
-        {
-            speed = value;
-            if (tween != null) tween.timeScale = value / startSpeed;
-        }
     }
 
     public class splineMove : PathMove { }

@@ -538,6 +538,7 @@ public class LevelPartTests : GameTest
         var traffic = level.MainCamera.AddComponent<Taffic>();
         var car = Add<Movement>("TrafficCar");
         car.transform.position = new Vector3(50, 0, 0);
+        car.gameObject.AddComponent<BoxCollider>(); // its own, as in the game
         Host.Frame();
         GameObject spawned = traffic.traffic;
         Assert.Equal("traffic2(Clone)", spawned.name);

@@ -188,36 +188,34 @@ namespace UnityEngine
     /// <summary>Moves straight to its destination at its speed each frame, braking at the end.</summary>
     public sealed class NavMeshAgent : Behaviour
     {
-        Vector3 destination0;
+        Vector3 destination;
         bool hasPath;
         public float speed { get; set; } = 3.5f;
         public float stoppingDistance { get; set; }
-        public bool updatePosition { get; set; } = true;
         public bool pathPending => false;
         public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
-        public Vector3 destination { get => destination0; set => SetDestination(value); }
-        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, destination0) : 0;
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, destination) : 0;
         // Brakes within a second of the destination, so what it drives stops there instead of overshooting.
         public Vector3 desiredVelocity
         {
             get
             {
-                Vector3 d = hasPath && remainingDistance > stoppingDistance ? destination0 - transform.position : Vector3.zero;
+                Vector3 d = hasPath && remainingDistance > stoppingDistance ? destination - transform.position : Vector3.zero;
                 return d.magnitude > speed ? d.normalized * speed : d;
             }
         }
 
         public bool SetDestination(Vector3 target)
         {
-            destination0 = target;
+            destination = target;
             hasPath = true;
             return true;
         }
 
         internal void Step()
         {
-            if (!hasPath || !updatePosition) return;
-            transform.position = Vector3.MoveTowards(transform.position, destination0, speed * Time.deltaTime);
+            if (!hasPath) return;
+            transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
         }
     }
 }

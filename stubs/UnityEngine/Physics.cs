@@ -76,7 +76,10 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) =>
             Raycast(origin, direction, out hit, Mathf.Infinity);
 
-        /// <summary>The nearest enabled collider of an active object that the ray meets, as a box.</summary>
+        /// <summary>
+        /// The nearest enabled collider of an active object that the ray meets, as a box. As in the
+        /// engine, a collider whose box holds the ray's origin is not hit.
+        /// </summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
         {
             hit = default;
@@ -87,6 +90,7 @@ namespace UnityEngine
             {
                 if (!c.enabled) continue;
                 var (center, size) = c.Box;
+                if (Inside(origin - center, size / 2)) continue;
                 if (!Slab(origin, direction, center - size / 2, center + size / 2, out float t, out Vector3 normal) || t > best) continue;
                 best = t;
                 found = true;
@@ -94,6 +98,9 @@ namespace UnityEngine
             }
             return found;
         }
+
+        static bool Inside(Vector3 d, Vector3 half) =>
+            System.Math.Abs(d.x) <= half.x && System.Math.Abs(d.y) <= half.y && System.Math.Abs(d.z) <= half.z;
 
         static bool Slab(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float tNear, out Vector3 normal)
         {
