@@ -71,7 +71,7 @@ public class GameplayScript : MonoBehaviour {
 		
 
 			// Free drive spawns at a random entry of LongDriveRandomPositions, so that array must
-			// not be empty. Here currentBus stays the zero-based default 0.
+			// not be empty. Here currentBus is zero-based: "Selected Bus" less 1.
 			if(PlayerPrefs.GetInt ("Mode",0)==0)
 			{
 				FreeMode.SetActive(true);	
@@ -79,6 +79,8 @@ public class GameplayScript : MonoBehaviour {
 			PlayerPrefs.SetInt("IsForward",1);
 				isGameComplete = false;
 			selectedControls = PlayerPrefs.GetInt("SelectedControls",1);
+			SetControls();
+			currentBus = PlayerPrefs.GetInt("Selected Bus",1)-1;
 			
 			ShowObjectiveDialog();
 			

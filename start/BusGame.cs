@@ -14,6 +14,7 @@ public static class BusGame
 
     static readonly List<Wired> buttons = new List<Wired>();
     static readonly List<GameObject> panels = new List<GameObject>();
+    static readonly List<Text> labels = new List<Text>();
 
     public static void AddScenes()
     {
@@ -35,6 +36,12 @@ public static class BusGame
         get { foreach (GameObject p in panels) if (p && p.activeInHierarchy) yield return p.name; }
     }
 
+    /// <summary>What the current screen's shown labels say.</summary>
+    public static IEnumerable<string> Texts
+    {
+        get { foreach (Text t in labels) if (t && t.gameObject.activeInHierarchy && !string.IsNullOrEmpty(t.text)) yield return t.text; }
+    }
+
     /// <summary>Calls what the named button is wired to; false when no such button can be tapped.</summary>
     public static bool Tap(string name)
     {
@@ -51,6 +58,7 @@ public static class BusGame
     {
         buttons.Clear();
         panels.Clear();
+        labels.Clear();
     }
 
     static GameObject Obj(string name, GameObject parent = null, bool active = true)
@@ -77,7 +85,12 @@ public static class BusGame
         return g;
     }
 
-    static Text Label(string name, GameObject parent = null) => Obj(name, parent).AddComponent<Text>();
+    static Text Label(string name, GameObject parent = null)
+    {
+        Text t = Obj(name, parent).AddComponent<Text>();
+        labels.Add(t);
+        return t;
+    }
 
     static void Sound(string name) => Obj(name).AddComponent<AudioSource>();
 
@@ -144,7 +157,7 @@ public static class BusGame
         selection.SelectButton = Button("Select", selection.SelectButtonClicked);
         Button("Back", selection.BackButtonClicked);
         selection.XPText = Label("XP");
-        selection.costText = Label("Cost");
+        selection.costText = Label("Cost", selection.lockedImg); // goes with the lock once the bus is bought
         selection.cost = new[] { 0, 2500, 5000, 8000 };
         selection.Loading = LoadingPanel();
     }
@@ -207,7 +220,7 @@ public static class BusGame
         }
         var selected = Obj("SelectedBus").AddComponent<SelectedBus>();
         (selected.Bus1, selected.Bus2, selected.Bus3, selected.Bus4) = (level.buses[0], level.buses[1], level.buses[2], level.buses[3]);
-        int bus = PlayerPrefs.GetInt("Mode", 0) == 0 ? 1 : PlayerPrefs.GetInt("Selected Bus", 1);
+        int bus = PlayerPrefs.GetInt("Selected Bus", 1);
         Obj("MAIN").AddComponent<VehicleManager>().vehicle = level.buses[bus - 1].GetComponent<Rigidbody>();
         level.VehicleManagerHandler = GameObject.Find("MAIN");
 
@@ -243,7 +256,7 @@ public static class BusGame
         level.FreeMode = Obj("FreeMode", null, false);
 
         GameObject driving = Obj("DrivingControls");
-        level.controlsArr = new[] { Obj("Arrows", driving), Obj("SteeringWheel", driving, false) };
+        level.controlsArr = new[] { Obj("Arrows", driving, false), Obj("SteeringWheel", driving, false) }; // the level shows the chosen set
         level.controls = new[] { driving, Obj("CraneControls"), Obj("ExcavatorControls") };
         GameObject top = Obj("TopButtons");
         level.remainingControls = new[] { top, Obj("Pedals") };

@@ -49,6 +49,7 @@ public static class Program
     {
         Console.WriteLine("scene: " + Application.loadedLevelName);
         Console.WriteLine("panels: " + string.Join(", ", BusGame.Panels));
+        Console.WriteLine("texts: " + string.Join(", ", BusGame.Texts));
         Console.WriteLine("buttons: " + string.Join(", ", BusGame.Buttons));
         Console.WriteLine("prefs: " + string.Join(", ", Host.Prefs.Select(p => p.Key + "=" + p.Value)));
         foreach (string error in Host.Errors) Console.WriteLine("error: " + error);

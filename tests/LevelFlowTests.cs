@@ -45,14 +45,17 @@ public class LevelFlowTests : GameTest
         Assert.Same(level.buses[1].transform, Rig.target);
 
         PlayerPrefs.SetInt("Mode", 0);
+        PlayerPrefs.SetInt("Selected Bus", 3);
         Application.LoadLevel("Gameplay");
         Frames(2);
         level = Level;
         Assert.True(level.FreeMode.activeSelf);
         Assert.True(Find("FreeDriveDialog").activeSelf);
         Assert.Null(Find("ObjectiveDialog"));
-        Assert.Contains(level.LongDriveRandomPositions, t => t.position == level.buses[0].transform.position);
-        Assert.Same(level.buses[0].transform, Rig.target);
+        Assert.True(level.buses[2].activeSelf);
+        Assert.Contains(level.LongDriveRandomPositions, t => t.position == level.buses[2].transform.position);
+        Assert.Same(level.buses[2].transform, Rig.target);
+        Assert.Same(level.buses[2].GetComponent<Rigidbody>(), Find("MAIN").GetComponent<VehicleManager>().vehicle);
         Tap("OK");
         Tap("Controls");
         Assert.True(Find("SteeringWheel").activeSelf);
@@ -227,6 +230,25 @@ public class LevelFlowTests : GameTest
         level.ShowAds();
         Assert.Equal(shown + 1, GameConstants.AdShowTime);
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact] // J13
+    public void LevelsShowTheSavedControlSet()
+    {
+        PlayerPrefs.SetInt("SelectedControls", 2);
+        Career(1);
+        Tap("OK");
+        Assert.Null(Find("Arrows"));
+        Assert.True(Find("SteeringWheel").activeSelf);
+
+        PlayerPrefs.SetInt("Mode", 0);
+        Application.LoadLevel("Gameplay");
+        Frames(2);
+        Tap("OK");
+        Assert.True(Find("SteeringWheel").activeSelf);
+        Tap("Controls");
+        Assert.True(Find("Arrows").activeSelf);
+        Assert.Null(Find("SteeringWheel"));
     }
 
     [Fact] // J14
