@@ -97,7 +97,9 @@ public class CoinScript : MonoBehaviour {
 		if(!IsCollided()){			
 		      transform.parent.GetComponent<Animation>().Play("CoinCollisionAnimation");			
 			
-				GetComponent<AudioSource>().PlayOneShot(sound_coinGrab);
+				if(PlayerPrefs.GetInt("sound") == 1){
+					GetComponent<AudioSource>().PlayOneShot(sound_coinGrab);
+				}
 			
 			// Throws if no listener is attached to Coin_Tick.
 			Coin_Tick(1);			

@@ -178,10 +178,11 @@ public class GamePlayScript : MonoBehaviour
 		gp_Sound = (AudioClip)Resources.Load ("Sounds/GP", typeof(AudioClip));
 		
         Trailer = GameObject.FindGameObjectsWithTag("trailers");
+        GameObject trailer0 = GameObject.Find("trailer0");
          
 		// Hides every trailer except the selected one, then turns "trailer1" back on even when it
-		// is not selected. GameObject.Find only finds active objects, so the selected trailer must
-		// still be active when it is looked up here.
+		// is not selected. GameObject.Find only finds active objects, so the selected trailer and
+		// "trailer0" are looked up while they are still active.
 		foreach (var _t in Trailer)
 		{
 			if (selectedTrailername == _t.name)
@@ -201,13 +202,12 @@ public class GamePlayScript : MonoBehaviour
 		selectedtrailer.SetActive(true);
         if (PlayerPrefs.GetString("selected_car") == "boat1")
            {
-               GameObject.Find("trailer0").SetActive(false);
+               trailer0.SetActive(false);
            }
 
 	
-        // "trailer0" is hidden whatever the boat. Once it is inactive, a second Find for it
-        // returns null.
-        GameObject.Find("trailer0").SetActive(false);
+        // "trailer0" is hidden whatever the boat.
+        trailer0.SetActive(false);
         
 		// Find needs the boat to be active. If no tagged boat has the saved name, selectedCar
 		// stays unset and the next line throws.
@@ -368,6 +368,7 @@ public class GamePlayScript : MonoBehaviour
 		sound_coinMixer = (AudioClip)Resources.Load ("Sounds/coins_mixdown5", typeof(AudioClip));
          
         Trailer = GameObject.FindGameObjectsWithTag("trailers");
+        GameObject trailer0 = GameObject.Find("trailer0");
         
 		// Unlike ResetAll, this loop does not re-enable "trailer1". The line at the end of Start
 		// does that instead.
@@ -386,7 +387,7 @@ public class GamePlayScript : MonoBehaviour
 
         if (PlayerPrefs.GetString("selected_car") == "boat1")
            {
-               GameObject.Find("trailer0").SetActive(false);
+               trailer0.SetActive(false);
            }
 	
 		
@@ -563,8 +564,7 @@ public class GamePlayScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Same as MyCameraButtonClicked, except that leaving the docked inside view does not re-enable
-	/// RotatingArround.
+	/// Same as MyCameraButtonClicked; the camera button raises it.
 	/// </summary>
 	public void CameraButtonClickListener(GameObject Sender)
 	{
@@ -596,6 +596,7 @@ public class GamePlayScript : MonoBehaviour
 			{
 				isDockedInside=false;
 				MainCamera.SendMessage("EnableSmoothFollow");
+				MainCamera.GetComponent<RotatingArround>().enabled = true;
 				CameraClick = false;
 			}		
 		}
@@ -795,7 +796,7 @@ public class GamePlayScript : MonoBehaviour
 		{
 			Play_ButtonClickSound ();
 			pauseDialog.Show ();	
-			isGamePaused = false;
+			isGamePaused = true;
 			PauseGame ();
 		}
 	}

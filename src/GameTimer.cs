@@ -17,12 +17,12 @@ public class GameTimer : MonoBehaviour {
 
 	private Rect timebar_rect;
 
-	public GameTimer () {
+	void Awake () {
         texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock",typeof(Texture2D));
         texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar", typeof(Texture2D));
         texture_gameplay_timerbar_back = (Texture2D)Resources.Load("GamePlay/timebar_back", typeof(Texture2D));
 
-		timebar_rect = new Rect(UtilsGame.getX(520f),UtilsGame.getY(24f),UtilsGame.getX(texture_gameplay_timebar.width),UtilsGame.getX(texture_gameplay_timebar.height));
+		timebar_rect = new Rect(UtilsGame.getX(520f),UtilsGame.getY(24f),UtilsGame.getX(texture_gameplay_timebar.width),UtilsGame.getY(texture_gameplay_timebar.height));
 	}
 
 	void OnGUI() {
@@ -94,16 +94,16 @@ public class GameTimer : MonoBehaviour {
 	}
 	public void Increment(float t){
 		start += t;
-		// Adding time pushes start later; past the current time, elapsed would be negative, so
-		// everything resets.
-		if(start > Time.timeSinceLevelLoad){
-			reset();
+		// Adding time pushes start later; more than the elapsed time leaves the bar full.
+		if(start > Time.timeSinceLevelLoad - paused_seconds){
+			start = Time.timeSinceLevelLoad - paused_seconds;
 		}
 	}
 	public void Decrement(float t){
 		start -= t;
-		if(start < 0){
-			reset();
+		// Taking more than the time left leaves none, so Toggle reports time up.
+		if(start < Time.timeSinceLevelLoad - paused_seconds - timeDelay){
+			start = Time.timeSinceLevelLoad - paused_seconds - timeDelay;
 		}
 	}
 	public int GetElapsedTime(){

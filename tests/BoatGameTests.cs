@@ -67,7 +67,7 @@ public class BoatGameTests : GameTest
         g.CameraMovement.SetActive(false);
         g.Base = Obj("Base");
         g.InsideCamera = Obj("Inside");
-        g.trailer1 = Obj("trailer1");
+        g.trailer1 = Obj("trailer1", null, "trailers");
         g.loading = Obj("Loading");
         g.deductionMoney = Obj("Deduction");
         g.Cashshow = Obj("Cash");
@@ -169,8 +169,19 @@ public class BoatGameTests : GameTest
         g.MyCameraButtonClicked();
         Assert.True(cam.GetComponent<RotatingArround>().enabled);
         Tap(g.CameraButton);
-        Tap(g.CameraButton); // the button's own listener leaves orbiting off
-        Assert.False(cam.GetComponent<RotatingArround>().enabled || g.CameraClick);
+        Tap(g.CameraButton);
+        Assert.True(cam.GetComponent<RotatingArround>().enabled && !g.CameraClick);
+
+        Obj("Label1").AddComponent<GUITexture>();
+        Obj("trailer0", null, "trailers"); // shown, as on a fresh level
+        g.ResetAll();
+        Assert.Null(Find("trailer0"));
+        Assert.Equal(1, Host.Vibrations);
+        PlayerPrefs.SetInt("trailer", 1); // trailer0 is hidden by the loop before boat1 hides it
+        g = Level(9);
+        Assert.Null(Find("trailer0"));
+        Assert.True(g.trailer1.activeSelf);
+        Assert.Equal("GamePlay", g.tag);
     }
 
     [Fact] // J36
@@ -326,11 +337,15 @@ public class BoatGameTests : GameTest
         GamePlayScript g = Level(3); // 4 × 30 s
         g.SendMessage("f1");
         g.SendMessage("f2");
+        var timer = Object.FindObjectOfType<GameTimer>();
+        timer.Decrement(7); // early in the level: 7 s less left
+        Assert.Equal(7, timer.GetElapsedTime());
+        timer.Increment(1000); // more than has passed: full again, and the bar still shrinks
+        Assert.Equal(0, timer.GetElapsedTime());
         Host.PressKey(KeyCode.Escape);
         Host.Frame();
         Host.Run(200, 1);
         Click(3);
-        var timer = Object.FindObjectOfType<GameTimer>();
         var bar = typeof(GameTimer).GetField("timebar_rect", BindingFlags.NonPublic | BindingFlags.Instance);
         float full = ((Rect)bar.GetValue(timer)).width;
         Host.Run(119.5f, 0.5f);
@@ -343,14 +358,11 @@ public class BoatGameTests : GameTest
         Host.Run(130, 1);
         Assert.Equal(shots, Shots(g));
 
-        timer.Increment(1000); // past now: starts again
-        Assert.Equal(0, timer.GetElapsedTime());
-        timer.Decrement(7);
-        Assert.Equal(7, timer.GetElapsedTime());
+        int elapsed = timer.GetElapsedTime();
         timer.Pause();
         Host.Run(3, 1);
         timer.Resume();
-        Assert.Equal(7, timer.GetElapsedTime());
+        Assert.Equal(elapsed, timer.GetElapsedTime());
     }
 
     [Fact] // J40
@@ -385,6 +397,7 @@ public class BoatGameTests : GameTest
         Host.Frame();
         Assert.NotEqual(turn, coin.transform.eulerAngles.y);
         var animation = coin.transform.parent.GetComponent<Animation>();
+        PlayerPrefs.SetInt("sound", 1);
         coin.SendMessage("OnTriggerEnter", g.selectedCar.AddComponent<BoxCollider>());
         Assert.True(animation.isPlaying);
         Assert.Equal(1, Shots(coin));
@@ -401,6 +414,12 @@ public class BoatGameTests : GameTest
         Assert.True(coin.gameObject.activeSelf);
         Host.Run(1);
         Assert.False(coin.transform.parent.gameObject.activeSelf);
+
+        PlayerPrefs.SetInt("sound", 0);
+        g = Level(8);
+        coin = Object.FindObjectOfType<CoinScript>();
+        coin.SendMessage("OnTriggerEnter", g.selectedCar.AddComponent<BoxCollider>());
+        Assert.Equal(0, Shots(coin));
     }
 
     [Fact] // J42

@@ -51,6 +51,7 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
+        public int fingerId { get; set; }
     }
 
     public static class Input
@@ -136,6 +137,7 @@ namespace UnityEngine
         public static Object Load(string path) => Load(path, typeof(Object));
         public static Object Load(string path, Type type)
         {
+            if (Host.constructing) throw new InvalidOperationException("Load is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
             if (loaded.TryGetValue((path, type), out Object cached)) return cached;
             string dir = Path.GetDirectoryName(Path.Combine(Root, path)), name = Path.GetFileName(path);
             if (!Directory.Exists(dir)) return null;

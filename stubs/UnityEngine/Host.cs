@@ -13,6 +13,11 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static int pendingScene = -1;
+        // What is added or instantiated wakes at once, as in the engine; what a scene builds
+        // wakes once the whole scene is there.
+        internal static bool building;
+        // The engine refuses Resources.Load in a component's constructor.
+        internal static bool constructing;
 
         class Invocation { public MonoBehaviour target; public string method; public double due; }
         class Routine
@@ -127,6 +132,7 @@ namespace UnityEngine
             foreach (var c in objects.SelectMany(g => g.components)) c.destroyed = true;
             objects.Clear(); scenes.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear();
             pendingScene = -1;
+            building = constructing = false;
             Logs.Clear(); Errors.Clear(); GuiTexts.Clear(); GuiButtons.Clear();
             OpenedUrl = null; Vibrations = 0;
             PlayerPrefs.file = null; PlayerPrefs.values.Clear();
@@ -149,7 +155,9 @@ namespace UnityEngine
             Application.loadedLevel = index;
             Application.loadedLevelName = scenes[index].name;
             Time.sinceLoad = 0;
-            scenes[index].build();
+            building = true;
+            try { scenes[index].build(); }
+            finally { building = false; }
             foreach (MonoBehaviour b in Behaviours()) if (b.awoken) Call(b, "OnLevelWasLoaded", index);
         }
 
@@ -164,7 +172,7 @@ namespace UnityEngine
                 if (!b.awoken && b.gameObject.activeInHierarchy) Wake(b);
         }
 
-        static void Wake(MonoBehaviour b)
+        internal static void Wake(MonoBehaviour b)
         {
             b.awoken = true;
             Call(b, "Awake", null);
@@ -345,7 +353,15 @@ namespace UnityEngine
             GameObject copy = CloneTree(source, null, map);
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
                 CopyFields(pair.Key, pair.Value, map);
+            if (!building && copy.activeInHierarchy) Activated(copy);
             return copy;
+        }
+
+        internal static Component Construct(Type type)
+        {
+            constructing = true;
+            try { return (Component)Activator.CreateInstance(type, true); }
+            finally { constructing = false; }
         }
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
@@ -360,7 +376,7 @@ namespace UnityEngine
             g.transform.localScale = source.transform.localScale;
             foreach (Component c in source.components.Skip(1))
             {
-                var copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                var copy = Construct(c.GetType());
                 copy.gameObject = g;
                 g.components.Add(copy);
                 map[c] = copy;

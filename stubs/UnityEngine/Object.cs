@@ -96,7 +96,7 @@ namespace UnityEngine
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type needed in new[] { r.m_Type0, r.m_Type1 })
                     if (needed != null && GetComponent(needed) == null) AddComponent(needed);
-            var c = (Component)Activator.CreateInstance(type, true);
+            var c = Host.Construct(type);
             c.gameObject = this;
             if (c is RectTransform rect)
             {
@@ -112,6 +112,7 @@ namespace UnityEngine
                 return rect;
             }
             components.Add(c);
+            if (!Host.building && c is MonoBehaviour b && activeInHierarchy) Host.Wake(b);
             return c;
         }
 
