@@ -320,10 +320,10 @@ void Start() {
 				if (GUI.Button(new Rect(UtilsGame.getX(680), UtilsGame.getY(270), UtilsGame.getX(skin_button_next.button.normal.background.width), UtilsGame.getY(skin_button_next.button.normal.background.height)), string.Empty)) {
 					Play_ButtonClickSound();
 					time.reset();
-					// The old bar widths are taken before the index changes so the animation
-					// starts from the previous car's value.
-					oldSteerValue = (carSteerValues[currentIndex] * UtilsGame.getX(bar_steering.width)) / 100;
-					oldEngineValue = (carEngineValues[currentIndex] * UtilsGame.getX(bar_steering.width)) / 100;
+					// The old bar widths are taken, as the bars draw them, before the index
+					// changes so the animation starts from the previous car's value.
+					oldSteerValue = (carSteerValues[currentIndex] * UtilsGame.getX(bar_steering.width + 40)) / (50);
+					oldEngineValue = (carEngineValues[currentIndex] * UtilsGame.getX(bar_steering.width + 50)) / (100);
 					
 					previousIndex = currentIndex;
 					currentIndex++;
@@ -345,8 +345,8 @@ void Start() {
 				if (GUI.Button(new Rect(UtilsGame.getX(200), UtilsGame.getY(270), UtilsGame.getX(skin_button_prev.button.normal.background.width), UtilsGame.getY(skin_button_prev.button.normal.background.height)), string.Empty)) {
 					Play_ButtonClickSound();
 					time.reset();
-					oldSteerValue = (carSteerValues[currentIndex] * UtilsGame.getX(bar_steering.width)) / 100;
-					oldEngineValue = (carEngineValues[currentIndex] * UtilsGame.getX(bar_steering.width)) / 100;
+					oldSteerValue = (carSteerValues[currentIndex] * UtilsGame.getX(bar_steering.width + 40)) / (50);
+					oldEngineValue = (carEngineValues[currentIndex] * UtilsGame.getX(bar_steering.width + 50)) / (100);
 					
 					previousIndex = currentIndex;
 					currentIndex--;

@@ -10,6 +10,7 @@ public class DialogButton : MonoBehaviour
     public Sprite texture1;
     public Sprite texture2;
     bool isTouchDown;
+    int touchFingerId;
     public bool hasTexture;
     private bool disabled = false;
     SpriteRenderer render;
@@ -125,6 +126,7 @@ public class DialogButton : MonoBehaviour
                             {
                                 selected = transform;
                                 isTouchDown = true;
+                                touchFingerId = touch.fingerId;
 
                                 // A disabled button still records the press, so a later release
                                 // clears isTouchDown, but it neither swaps the sprite nor raises
@@ -143,11 +145,18 @@ public class DialogButton : MonoBehaviour
                             }
                         }
                     }
+                    else if (touch.phase == TouchPhase.Canceled && isTouchDown && touch.fingerId == touchFingerId)
+                    {
+                        // A cancelled touch lets go of the button without a click.
+                        isTouchDown = false;
+                        selected = null;
+                        Normal();
+                    }
                     else if (touch.phase == TouchPhase.Ended)
                     {
-                        // A release anywhere on screen raises TouchUp if this button was pressed;
-                        // the finger need not still be on the button.
-                        if (isTouchDown)
+                        // A release anywhere on screen raises TouchUp if the finger that pressed
+                        // this button lifts; it need not still be on the button.
+                        if (isTouchDown && touch.fingerId == touchFingerId)
                         {
                             isTouchDown = false;
                             if (disabled == false)
@@ -215,13 +224,13 @@ public class DialogButton : MonoBehaviour
                         if (isTouchDown)
                         {
                             isTouchDown = false;
-                            // Unlike the touch branch, a disabled button here still raises TouchUp
-                            // on release; only the sprite swap is skipped.
+                            // As in the touch branch, a disabled button neither swaps the sprite
+                            // nor raises TouchUp on release.
                             if (disabled == false && hasTexture)
                             {
                                 render.sprite = texture1;
                             }
-                            if (TouchUp_Click_Event != null)
+                            if (disabled == false && TouchUp_Click_Event != null)
                             {
                                 TouchUp_Click_Event(this.transform.gameObject);
                             }

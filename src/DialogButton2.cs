@@ -10,6 +10,7 @@ public class DialogButton2 : MonoBehaviour
     public Sprite texture1;
     public Sprite texture2;
     bool isTouchDown;
+    int touchFingerId;
     public bool hasTexture;
     private bool disabled = false;
     SpriteRenderer render;
@@ -125,6 +126,7 @@ public class DialogButton2 : MonoBehaviour
                                 {
                                     selected = transform;
                                     isTouchDown = true;
+                                    touchFingerId = touch.fingerId;
 
                                     if (disabled == false)
                                     {
@@ -141,13 +143,21 @@ public class DialogButton2 : MonoBehaviour
                             }
                         }
                     }
+                    else if (touch.phase == TouchPhase.Canceled && isTouchDown && touch.fingerId == touchFingerId)
+                    {
+                        // A cancelled touch lets go of the button without a click.
+                        isTouchDown = false;
+                        selected = null;
+                        Normal();
+                    }
                     else if (touch.phase == TouchPhase.Ended)
                     {
-                        if (isTouchDown)
+                        // Only the finger that pressed the button releases it.
+                        if (isTouchDown && touch.fingerId == touchFingerId)
                         {
                             isTouchDown = false;
                             // Disabled buttons still clear isTouchDown on release but raise no
-                            // TouchUp here; the mouse branch below raises it anyway.
+                            // TouchUp, here or in the mouse branch below.
                             if (disabled == false)
                             {
                                 if (hasTexture)
@@ -214,7 +224,7 @@ public class DialogButton2 : MonoBehaviour
                             {
                                 render.sprite = texture1;
                             }
-                            if (TouchUp_Click_Event != null)
+                            if (disabled == false && TouchUp_Click_Event != null)
                             {
                                 TouchUp_Click_Event(this.transform.gameObject);
                             }

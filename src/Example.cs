@@ -20,6 +20,7 @@ public class Example : MonoBehaviour
 			style = new GUIStyle(GUI.skin.label);
 			style.normal.background = new Texture2D(1,1);
 			style.normal.background.SetPixel(0, 0, Color.black);
+			style.normal.background.Apply();
 			style.padding = new RectOffset(5, 5, 5, 5);
 		}
 		

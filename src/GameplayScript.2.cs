@@ -361,7 +361,7 @@ public class GameplayScript : MonoBehaviour {
 	public void ShowPauseDialog ()
 	{
 		
-		ShowControls();
+		HideControls();
 		pauseDialog.SetActive(true);
 	}
 

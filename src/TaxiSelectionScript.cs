@@ -222,6 +222,7 @@ public class TaxiSelectionScript : MonoBehaviour, IGSSInAppPurchases {
 
 					lockedImg.SetActive (false);
 					SelectButton.SetActive (true);
+				costText.text = string.Empty;
 					PlayerPrefs.SetInt ("Bus" + selectedBusNum, 1);
 					PlayerPrefs.SetInt ("Selected Bus", selectedBusNum);
 				}

@@ -21,7 +21,7 @@ public class UnlockCarDialog
 								bg_transparent = (Texture2D)Resources.Load ("bg_transparent", typeof(Texture2D));
 								button_yes = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_Yes", typeof(GUISkin));
 								button_no = (GUISkin)Resources.Load ("GUISkins/Game Play/Button_No", typeof(GUISkin));
-								rect = new Rect (Screen.width / 2 - UtilsGame.getX (dialog.width) / 2, Screen.height / 2 - UtilsGame.getX (dialog.height) / 2, UtilsGame.getX (dialog.width), UtilsGame.getY (dialog.height));
+								rect = new Rect (Screen.width / 2 - UtilsGame.getX (dialog.width) / 2, Screen.height / 2 - UtilsGame.getY (dialog.height) / 2, UtilsGame.getX (dialog.width), UtilsGame.getY (dialog.height));
 				}
 
 				public delegate void OnClickEvent ();

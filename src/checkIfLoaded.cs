@@ -10,6 +10,8 @@ public class checkIfLoaded: MonoBehaviour {
 	public GameObject ElementsToCarry;
 	public GameObject MainCamera;
 	public GameObject UnLoadItems;
+	// Wired in the scene: it is inactive when the third stone lands, and Find sees active objects only.
+	public GameObject Golds_Level2;
 
 	int isExistinTruck;
 	bool done;
@@ -64,7 +66,7 @@ public class checkIfLoaded: MonoBehaviour {
 			GameObject.Find("Engine").GetComponent<AudioSource>().loop = true;
 			GameObject.Find("Engine").GetComponent<AudioSource>().Play();
 
-			GameObject.Find("Golds_Level2").SetActive(true);
+			Golds_Level2.SetActive(true);
 
 			if (Application.loadedLevel == 10) {
 				GameObject.Find ("TruckArrow").SetActive (false);

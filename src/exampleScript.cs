@@ -16,13 +16,19 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases
 		// Use this for initialization
 		void Start ()
 		{
-	    	// Handlers are attached in Start and never detached, so they stay on the static events
-	    	// for the object's lifetime.
+	    	// Handlers are attached in Start and detached in OnDestroy, as the events are static.
 	    	ConsoliAds.onRewardedVideoAdShownEvent += onRewardedVideoAdShown;
 		    ConsoliPELDERIXUtills.showBanner ();
 		    GooglePlayCenterWrapper.onSignInSucceededEvent += signinSuccess;
 		    GooglePlayCenterWrapper.onSignInFailedEvent += signinFail;
 				
+		}
+	
+		void OnDestroy ()
+		{
+		    ConsoliAds.onRewardedVideoAdShownEvent -= onRewardedVideoAdShown;
+		    GooglePlayCenterWrapper.onSignInSucceededEvent -= signinSuccess;
+		    GooglePlayCenterWrapper.onSignInFailedEvent -= signinFail;
 		}
 	
 		// Update is called once per frame

@@ -37,7 +37,7 @@ public class licence {
 
 			// The rect is rebuilt every frame from the texture size, so it follows screen size
 			// changes, unlike the dialogs that compute it once.
-			rec = new Rect (Screen.width / 2 - UtilsGame.getX (dailogue.width) / 2, Screen.height / 2 - UtilsGame.getX (dailogue.height) / 2, UtilsGame.getX (dailogue.width), UtilsGame.getY (dailogue.height));
+			rec = new Rect (Screen.width / 2 - UtilsGame.getX (dailogue.width) / 2, Screen.height / 2 - UtilsGame.getY (dailogue.height) / 2, UtilsGame.getX (dailogue.width), UtilsGame.getY (dailogue.height));
 			GUI.DrawTexture (new Rect(0,0,Screen.width,Screen.height), transparent);
 			GUI.DrawTexture (rec,dailogue);
 			GUI.skin=ok;

@@ -323,7 +323,7 @@ public class HelperScriptTests : GameTest
     }
 
     [Fact] // J34
-    public void TouchNeedsTheButtonTagAndDisabledButtonsDifferByPath()
+    public void TouchNeedsTheButtonTagAndDisabledButtonsRaiseNothing()
     {
         Host.SetScreen(960, 640);
         Cam("HUDCamera");
@@ -350,7 +350,9 @@ public class HelperScriptTests : GameTest
         Click(736, 320);
         Host.SetPlatform(RuntimePlatform.LinuxPlayer);
         Click(480, 320);
-        Assert.Equal(new[] { "down One", "up One", "down Two", "up Two", "up One" }, events);
+        two.SetDisable(true);
+        Click(736, 320);
+        Assert.Equal(new[] { "down One", "up One", "down Two", "up Two" }, events);
     }
 
     [Fact] // J35

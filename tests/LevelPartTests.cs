@@ -315,7 +315,7 @@ public class LevelPartTests : GameTest
         var digger = Add<Rigidbody>("Escavator");
         var cutscene = Add<Camera>("LoadingCamera");
         cutscene.tag = "LoadingAnimationCamera";
-        New("Golds_Level2");
+        bed.Golds_Level2 = New("Golds_Level2", false);
         New("polySurface86");
         GameObject stone = Body("StoneToPick");
         Send(bucket, "OnTriggerEnter", stone);
@@ -333,7 +333,7 @@ public class LevelPartTests : GameTest
         }
         Assert.Equal("0", PlayerPrefs.GetString("ExcavatorLevel"));
         Assert.Equal("Drive the Mining Truck to it's Location and Dump the Coal", level.objectiveText.text);
-        Assert.True(dump.isPlaying && engine.isPlaying && engine.loop && level.ObjectiveDialog.activeSelf);
+        Assert.True(dump.isPlaying && engine.isPlaying && engine.loop && level.ObjectiveDialog.activeSelf && bed.Golds_Level2.activeSelf);
         Assert.False(crane.isPlaying);
         Host.Run(1.4f);
         Assert.False(dump.isPlaying || bed.UnLoadItems.activeSelf);

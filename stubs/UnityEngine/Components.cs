@@ -70,6 +70,7 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public void SetPixel(int x, int y, Color color) { }
+        public void Apply() { }
 
         // The placeholders are blank PNGs: only the size is read, from the IHDR header.
         internal static Texture2D FromPng(string file)
