@@ -361,7 +361,10 @@ public class GameplayScript : MonoBehaviour {
 	public void ShowPauseDialog ()
 	{
 		
-		HideControls();
+		if(MainCamera.activeInHierarchy)
+		{
+			HideControls();
+		}
 		pauseDialog.SetActive(true);
 	}
 

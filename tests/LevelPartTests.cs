@@ -396,8 +396,14 @@ public class LevelPartTests : GameTest
         Assert.True(zone.FakeCar.activeSelf && zone.ParkingCamera.activeSelf);
         Host.Run(0.5f);
         Assert.True(animator.enabled && zone.FakeCar.activeSelf);
+        Tap("Pause");
+        Tap("Resume");
         animator.Play("End");
         Host.Frame();
+        Assert.True(level.TimeBar.activeSelf && Find("DrivingControls").activeSelf);
+        Tap("Pause");
+        Assert.True(Find("PauseDialog").activeSelf);
+        Tap("Resume");
         Assert.True(zone.FakeCar2.activeSelf && zone.FinalParking.activeSelf && zone.playerDot.activeSelf && zone.closeGate.activeSelf);
         Assert.False(zone.FakeCar.activeSelf || zone.openGate.activeSelf || zone.ParkingCamera.activeSelf || zone.gameObject.activeSelf);
         Assert.True(level.MainCamera.activeSelf && Int("CheckPointStatus") == 1);
