@@ -926,7 +926,7 @@ public class GamePlayScript : MonoBehaviour
             }
         }
         
-        bool _t_ = false;
+        bool levelEnded = false;
 		
          if (val == 0)
         {
@@ -935,7 +935,7 @@ public class GamePlayScript : MonoBehaviour
 
 			// Removing SmoothFollow keeps the camera still at the crash spot. The removal is
 			// permanent until the scene reloads.
-			Destroy((Maincam as Component).GetComponent<SmoothFollow>());
+			Destroy(Maincam.GetComponent<SmoothFollow>());
 			StartCoroutine("wait");
 			selectedCar.GetComponent("CarController").SendMessage("stopAllSounds");
 
@@ -951,7 +951,7 @@ public class GamePlayScript : MonoBehaviour
 			PlayerPrefs.SetInt ("cash_level" + (Application.loadedLevel - 3), 0);
 			PlayerPrefs.Save ();
 
-			_t_ = true;
+			levelEnded = true;
 		} 
 		else if (val == 1) {
 			StopGameObjects (true);
@@ -989,8 +989,8 @@ public class GamePlayScript : MonoBehaviour
 			// Star bands use four times the table times. For level index 0 the best is 60 and the
 			// worst is 120, so a time up to 60 gets 3 stars, up to 60 + 30 = 90 gets 2 stars, and
 			// anything above gets 1 star.
-			int _bestTime = 4 * (int)Level_BestTime [(level - 3)];
-			int _worstTime = 4 * (int)Level_WorstTime [(level - 3)];
+			int _bestTime = 4 * Level_BestTime [(level - 3)];
+			int _worstTime = 4 * Level_WorstTime [(level - 3)];
 			
 			
 			// -1 means no time has been saved yet, so the first finish always stores its time.
@@ -1064,7 +1064,7 @@ public class GamePlayScript : MonoBehaviour
 			
 			PlayerPrefs.Save ();	
 			
-			_t_ = true;
+			levelEnded = true;
 			GetComponent<AudioSource>().PlayOneShot (sound_win);
 		} else if (val == 2) {
 			selectedCar.GetComponent("CarController").SendMessage("isGameStarted",false);
@@ -1081,11 +1081,11 @@ public class GamePlayScript : MonoBehaviour
 			Cashshow.GetComponent<TextMesh>().text = PlayerPrefs.GetInt("cash_level"+(Application.loadedLevel-3)).ToString();
 			Timeshow.SetActive(true);
 			Timeshow.GetComponent<TextMesh>().text =  PlayerPrefs.GetString("time");
-			_t_ = true;
+			levelEnded = true;
 		}
 		
 		// Only logs on Android. No ad call is made here.
-		if (_t_ && Application.platform == RuntimePlatform.Android)
+		if (levelEnded && Application.platform == RuntimePlatform.Android)
         {
 			Debug.Log("*** Chartboost Interstitial() Called  ");
 		}
@@ -1285,8 +1285,7 @@ public class GamePlayScript : MonoBehaviour
 		else
         {
 			PauseGame ();
-			float _temPos = 0.2f;
-			label.transform.localPosition = new Vector3(_temPos, label.transform.localPosition.y,label.transform.localPosition.z);
+			label.transform.localPosition = new Vector3(0.2f, label.transform.localPosition.y,label.transform.localPosition.z);
 		}
 	}
 	
