@@ -10,7 +10,7 @@ public class CarSelectionSceneMultiresolution : MonoBehaviour {
 		texture1 = GameObject.FindGameObjectWithTag("bg1").GetComponent<GUITexture>();
 		// Centres the background and stretches it to the full screen; 1920x1080 gives an inset of
 		// (-960, -540, 1920, 1080).
-		Rect r = new Rect((float)(-Screen.width/2) , (float)(-Screen.height/2), Screen.width ,Screen.height );
+		Rect r = new Rect(-Screen.width/2 , -Screen.height/2, Screen.width ,Screen.height );
 		texture1.pixelInset=r;
 	}
 	

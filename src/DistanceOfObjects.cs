@@ -17,11 +17,11 @@ public class DistanceOfObjects : MonoBehaviour {
 		// Volume falls linearly to zero at 150 units; e.g. distance 60 gives 1 - 60/150 = 0.6.
 		if(distance>150)
 		{
-			((AudioSource)this.GetComponent<AudioSource>()).volume=0;	
+			GetComponent<AudioSource>().volume=0;	
 			
 		}else{
 			
-			((AudioSource)this.GetComponent<AudioSource>()).volume=1-(distance/150);	
+			GetComponent<AudioSource>().volume=1-(distance/150);	
 			
 		}
 		
