@@ -4,7 +4,7 @@ public class CollisionDetection : MonoBehaviour {
 
 	bool isCollided;
 	bool isCollideEnter;
-	bool tag;
+	bool isColliderTouching;
 	// Use this for initialization
 	void Start () {
 	
@@ -40,7 +40,7 @@ public class CollisionDetection : MonoBehaviour {
 	
 	void OnCollisionStay(Collision collision){
 		
-		// Contacts stop being checked once the game is over, so the tag keeps its last value.
+		// Contacts stop being checked once the game is over, so isColliderTouching keeps its last value.
 		for (int i = 0; i < collision.contacts.Length && GamePlayScript.isGameOver == false ; i++) {
 			ContactPoint contact = collision.contacts [i];
 			
@@ -50,22 +50,22 @@ public class CollisionDetection : MonoBehaviour {
 			}
 			
 			if (contact.thisCollider.tag == "Collider") {
-				tag = true;
+				isColliderTouching = true;
 				break;
 			} else {
-				tag = false;
+				isColliderTouching = false;
 			}
 		}
 		
 		// The flag goes up only on the first frame of contact, and it clears only when no contact
 		// is tagged "Collider".
-		if (tag == true && isCollided == false) {
+		if (isColliderTouching == true && isCollided == false) {
 			
 			GameObject gamep = GameObject.FindGameObjectWithTag ("GamePlay");
 			isCollided = true;
 			
 		} else {
-			if (tag == false)
+			if (isColliderTouching == false)
 				isCollided = false;
 		}
 	}

@@ -99,8 +99,8 @@ public class TaxiSelectionScript : MonoBehaviour, IGSSInAppPurchases {
 	public void onRewardedVideoAdShownEvent(){
 		
 		if(isWatchVideoClicked){
-			int a = PlayerPrefs.GetInt ("XP", 0);
-			PlayerPrefs.SetInt ("XP",a + 300);
+			int xp = PlayerPrefs.GetInt ("XP", 0);
+			PlayerPrefs.SetInt ("XP",xp + 300);
 			isWatchVideoClicked = false;
 
 			if (XPText != null) {
